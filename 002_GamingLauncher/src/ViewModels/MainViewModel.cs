@@ -123,7 +123,9 @@ public sealed class MainViewModel : ObservableObject
         if (ReferenceEquals(next, _backgroundImage))
             return;
 
-        PreviousBackgroundImage = _backgroundImage;
+        // With no new image there is nothing to fade in over the old one, so it is dropped too
+        // rather than left showing under an empty background.
+        PreviousBackgroundImage = next is null ? null : _backgroundImage;
         _backgroundImage = next;
         OnPropertyChanged(nameof(PreviousBackgroundImage));
         OnPropertyChanged(nameof(BackgroundImage));
