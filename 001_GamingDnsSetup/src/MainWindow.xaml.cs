@@ -41,6 +41,17 @@ namespace GamingDnsSetup
             e.Handled = true;
         }
 
+        /// <summary>
+        /// StatsView's own ScrollViewer takes the wheel even though it has nothing to scroll inside
+        /// the Stats page, so the page scrolls before it can.
+        /// </summary>
+        private void StatsPage_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
+        {
+            var page = (ScrollViewer)sender;
+            page.ScrollToVerticalOffset(page.VerticalOffset - e.Delta);
+            e.Handled = true;
+        }
+
         private void Game_Click(object sender, RoutedEventArgs e) =>
             _vm.SelectedGame = (Game)((FrameworkElement)sender).DataContext;
 

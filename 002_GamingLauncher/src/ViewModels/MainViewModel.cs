@@ -37,6 +37,7 @@ public sealed class MainViewModel : ObservableObject
     private double _backgroundFade = 1;
     private IReadOnlyList<DonutSlice> _topSlices = [];
     private IReadOnlyList<DonutSlice> _shareSlices = [];
+    private StatsViewModel? _overview;
 
     public MainViewModel()
     {
@@ -317,6 +318,13 @@ public sealed class MainViewModel : ObservableObject
         private set => SetProperty(ref _hasAllTime, value);
     }
 
+    /// <summary>The all-time overview StatsView shows; rebuilt with the range stats.</summary>
+    public StatsViewModel? Overview
+    {
+        get => _overview;
+        private set => SetProperty(ref _overview, value);
+    }
+
     private void RefreshStats()
     {
         var sessions = PlaytimeStore.Load();
@@ -358,6 +366,7 @@ public sealed class MainViewModel : ObservableObject
         BuildDonuts(ranked.Select(x => x.Total.Ticks).ToList(), sum);
         BuildNewGames(sessions);
         BuildAllTime(sessions);
+        Overview = new StatsViewModel(Games, sessions, Accent());
     }
 
     private void BuildBars(List<PlaySession> sessions)
@@ -492,9 +501,9 @@ public sealed class MainViewModel : ObservableObject
     /// A zero whole gives a share of 0 rather than NaN, so an empty range draws empty slices
     /// labelled 0%.
     /// </summary>
-    private static double Share(long part, long whole) => whole > 0 ? part / (double)whole : 0;
+    internal static double Share(long part, long whole) => whole > 0 ? part / (double)whole : 0;
 
-    private static string PercentOf(long part, long whole) =>
+    internal static string PercentOf(long part, long whole) =>
         $"{Math.Round(Share(part, whole) * 100)}%";
 
     // Four distinct steps of a neon key colour, the darkest first.
@@ -535,7 +544,7 @@ public sealed class MainViewModel : ObservableObject
     private static System.Windows.Media.Color Hex(string hex) =>
         (System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString(hex);
 
-    private static SolidColorBrush Solid(System.Windows.Media.Color color)
+    internal static SolidColorBrush Solid(System.Windows.Media.Color color)
     {
         var brush = new SolidColorBrush(color);
         brush.Freeze();
