@@ -72,8 +72,8 @@ public static class GameStore
     }
 
     /// <summary>
-    /// Each copy gets a new name, so a source picked from the asset folder itself is never
-    /// overwritten or deleted by its own import.
+    /// Each copy gets a new name, so it never overwrites its source, even when the source is the
+    /// very file it replaces; the old file is deleted only after the copy is made.
     /// </summary>
     private static string Import(Game game, string src, string kind, string? oldFile)
     {
