@@ -43,7 +43,7 @@ public sealed class MainViewModel : ObservableObject
     {
         Settings = new SettingsViewModel(SettingsStore.Load());
         // The last-played text uses a localized word and a culture date format, so every game's
-        // play texts are rebuilt when the language changes.
+        // play texts are rebuilt when the language changes, and so are the shown stats.
         Settings.LanguageChanged += () =>
         {
             OnPropertyChanged(nameof(Direction));
@@ -52,6 +52,8 @@ public sealed class MainViewModel : ObservableObject
             var sessions = PlaytimeStore.Load();
             foreach (var g in Games)
                 UpdatePlaytime(g, sessions);
+            if (CurrentView == "Stats")
+                RefreshStats();
         };
         var sessionsOnStart = PlaytimeStore.Load();
         foreach (var game in GameStore.Load())
