@@ -73,13 +73,17 @@ public static class GameStore
 
     /// <summary>
     /// Each copy gets a new name, so it never overwrites its source, even when the source is the
-    /// very file it replaces; the old file is deleted only after the copy is made.
+    /// very file it replaces; the old file is deleted only after the copy is made. The copy is
+    /// made writable, because File.Copy keeps a read-only source's attribute and Windows then
+    /// refuses to delete it when the image is replaced or removed or the game is deleted.
     /// </summary>
     private static string Import(Game game, string src, string kind, string? oldFile)
     {
         var name = $"{kind}_{Guid.NewGuid():N}{Path.GetExtension(src)}";
         Directory.CreateDirectory(Path.Combine(AppPaths.AssetsDir, game.Id));
-        File.Copy(src, AppPaths.AssetFile(game.Id, name)!);
+        var copy = AppPaths.AssetFile(game.Id, name)!;
+        File.Copy(src, copy);
+        File.SetAttributes(copy, FileAttributes.Normal);
         var old = AppPaths.AssetFile(game.Id, oldFile);
         if (old is not null && File.Exists(old))
             File.Delete(old);
