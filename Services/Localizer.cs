@@ -126,7 +126,7 @@ public sealed class Localizer : INotifyPropertyChanged
 
             ["range_week"] = "Last week",
             ["range_month"] = "Last month",
-            ["range_all"] = "This year",
+            ["range_year"] = "This year",
             ["total_playtime"] = "Total playtime",
             ["no_playtime"] = "No playtime in this range",
             ["stats_bars"] = "Play time",
@@ -207,7 +207,7 @@ public sealed class Localizer : INotifyPropertyChanged
 
             ["range_week"] = "هفته اخیر",
             ["range_month"] = "ماه اخیر",
-            ["range_all"] = "امسال",
+            ["range_year"] = "امسال",
             ["total_playtime"] = "کل زمان بازی",
             ["no_playtime"] = "در این بازه زمانی بازی ثبت نشده است",
             ["stats_bars"] = "ساعت بازی",
@@ -288,7 +288,7 @@ public sealed class Localizer : INotifyPropertyChanged
 
             ["range_week"] = "الأسبوع الماضي",
             ["range_month"] = "الشهر الماضي",
-            ["range_all"] = "هذه السنة",
+            ["range_year"] = "هذه السنة",
             ["total_playtime"] = "إجمالي وقت اللعب",
             ["no_playtime"] = "لا يوجد وقت لعب في هذه الفترة",
 
@@ -358,7 +358,7 @@ public sealed class Localizer : INotifyPropertyChanged
 
             ["range_week"] = "Semaine passée",
             ["range_month"] = "Mois passé",
-            ["range_all"] = "Cette année",
+            ["range_year"] = "Cette année",
             ["total_playtime"] = "Temps de jeu total",
             ["no_playtime"] = "Aucun temps de jeu sur cette période",
 
@@ -428,7 +428,7 @@ public sealed class Localizer : INotifyPropertyChanged
 
             ["range_week"] = "Letzte Woche",
             ["range_month"] = "Letzter Monat",
-            ["range_all"] = "Dieses Jahr",
+            ["range_year"] = "Dieses Jahr",
             ["total_playtime"] = "Gesamte Spielzeit",
             ["no_playtime"] = "Keine Spielzeit in diesem Zeitraum",
 
@@ -498,7 +498,7 @@ public sealed class Localizer : INotifyPropertyChanged
 
             ["range_week"] = "Última semana",
             ["range_month"] = "Último mes",
-            ["range_all"] = "Este año",
+            ["range_year"] = "Este año",
             ["total_playtime"] = "Tiempo de juego total",
             ["no_playtime"] = "Sin tiempo de juego en este periodo",
 

@@ -76,7 +76,7 @@ public sealed class MainViewModel : ObservableObject
 
         SetRangeWeekCommand = new RelayCommand(() => SetRange("week"));
         SetRangeMonthCommand = new RelayCommand(() => SetRange("month"));
-        SetRangeAllCommand = new RelayCommand(() => SetRange("year"));
+        SetRangeYearCommand = new RelayCommand(() => SetRange("year"));
 
         AddGameCommand = new RelayCommand(() => OpenEditor(null));
         EditCommand = new RelayCommand(() => OpenEditor(SelectedGame), () => SelectedGame is not null);
@@ -262,11 +262,11 @@ public sealed class MainViewModel : ObservableObject
     public string StatsRange => _statsRange;
     public bool IsRangeWeek => _statsRange == "week";
     public bool IsRangeMonth => _statsRange == "month";
-    public bool IsRangeAll => _statsRange == "year";
+    public bool IsRangeYear => _statsRange == "year";
 
     public RelayCommand SetRangeWeekCommand { get; }
     public RelayCommand SetRangeMonthCommand { get; }
-    public RelayCommand SetRangeAllCommand { get; }
+    public RelayCommand SetRangeYearCommand { get; }
 
     public string StatsTotalText
     {
@@ -292,7 +292,7 @@ public sealed class MainViewModel : ObservableObject
         OnPropertyChanged(nameof(StatsRange));
         OnPropertyChanged(nameof(IsRangeWeek));
         OnPropertyChanged(nameof(IsRangeMonth));
-        OnPropertyChanged(nameof(IsRangeAll));
+        OnPropertyChanged(nameof(IsRangeYear));
         RefreshStats();
     }
 
