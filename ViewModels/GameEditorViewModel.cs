@@ -26,7 +26,7 @@ public sealed class GameEditorViewModel : ObservableObject
     private string _publisher;
     private bool _blurBackground;
     private bool _runAsAdmin;
-    private bool _deleteArmed;
+    private bool _confirmDeleteOpen;
 
     // image sources: null = unchanged; non-null = new file to import. Flags = remove.
     private string? _coverSrc, _backgroundSrc, _logoSrc;
@@ -73,7 +73,7 @@ public sealed class GameEditorViewModel : ObservableObject
     /// </summary>
     public string Title => _isNew ? Localizer.Instance["add_game_title"] : Localizer.Instance["edit_game"];
     public bool IsEditing => !_isNew;
-    public bool ConfirmDeleteOpen { get => _deleteArmed; private set => SetProperty(ref _deleteArmed, value); }
+    public bool ConfirmDeleteOpen { get => _confirmDeleteOpen; private set => SetProperty(ref _confirmDeleteOpen, value); }
 
     /// <summary>
     /// CanSave depends on Name and ExePath, so each raises it after a real change.
