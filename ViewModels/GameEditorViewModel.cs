@@ -194,8 +194,8 @@ public sealed class GameEditorViewModel : ObservableObject
             // then left blank.
             try
             {
-                var company = System.Diagnostics.FileVersionInfo.GetVersionInfo(dlg.FileName).CompanyName;
-                if (!string.IsNullOrWhiteSpace(company)) Publisher = company!.Trim();
+                var company = FileVersionInfo.GetVersionInfo(dlg.FileName).CompanyName;
+                if (!string.IsNullOrWhiteSpace(company)) Publisher = company.Trim();
             }
             catch { }
         }

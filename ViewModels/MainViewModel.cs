@@ -22,7 +22,7 @@ public sealed class MainViewModel : ObservableObject
     private string _statsRange = "week";
     private string _statsTotalText = "0h 00m";
     private bool _hasStats;
-    private System.Windows.Media.ImageSource? _backgroundImage;
+    private ImageSource? _backgroundImage;
     private DispatcherTimer? _fadeTimer;
     private bool _hasNewGames;
     private bool _hasAllTime;
@@ -114,10 +114,10 @@ public sealed class MainViewModel : ObservableObject
         }
     }
 
-    public System.Windows.Media.ImageSource? BackgroundImage => _backgroundImage;
+    public ImageSource? BackgroundImage => _backgroundImage;
 
     /// <summary>Previous background, shown under the new one while fading out.</summary>
-    public System.Windows.Media.ImageSource? PreviousBackgroundImage { get; private set; }
+    public ImageSource? PreviousBackgroundImage { get; private set; }
 
     private void RefreshBackground()
     {
@@ -256,8 +256,8 @@ public sealed class MainViewModel : ObservableObject
 
     public SettingsViewModel Settings { get; }
 
-    public System.Windows.FlowDirection Direction =>
-        Settings.IsRtl ? System.Windows.FlowDirection.RightToLeft : System.Windows.FlowDirection.LeftToRight;
+    public FlowDirection Direction =>
+        Settings.IsRtl ? FlowDirection.RightToLeft : FlowDirection.LeftToRight;
 
     public string StatsRange => _statsRange;
     public bool IsRangeWeek => _statsRange == "week";
@@ -509,7 +509,7 @@ public sealed class MainViewModel : ObservableObject
         $"{Math.Round(Share(part, whole) * 100)}%";
 
     // Four distinct steps of a neon key colour, the darkest first.
-    private static System.Windows.Media.Color[] NeonPalette()
+    private static Color[] NeonPalette()
     {
         var key = Accent();
         return [Shade(key, 0.0), Shade(key, 0.25), Shade(key, 0.5), Shade(key, 0.75)];
@@ -520,7 +520,7 @@ public sealed class MainViewModel : ObservableObject
     /// mixed toward white. For example t = 0 mixes 60% toward black, so a red channel of 200
     /// becomes 80; t = 0.75 mixes 25% toward white, so 200 becomes 213.
     /// </summary>
-    public static System.Windows.Media.Color Shade(System.Windows.Media.Color c, double t)
+    public static Color Shade(Color c, double t)
     {
         static double Mix(byte v, double target, double p) => v + (target - v) * p;
 
@@ -530,23 +530,23 @@ public sealed class MainViewModel : ObservableObject
         if (t < 0.5)
         {
             var p = (0.5 - t) * 1.2;
-            return System.Windows.Media.Color.FromRgb(
+            return Color.FromRgb(
                 (byte)Mix(c.R, 0, p), (byte)Mix(c.G, 0, p), (byte)Mix(c.B, 0, p));
         }
         var q = (t - 0.5) * 1.0;
-        return System.Windows.Media.Color.FromRgb(
+        return Color.FromRgb(
             (byte)Mix(c.R, 255, q), (byte)Mix(c.G, 255, q), (byte)Mix(c.B, 255, q));
     }
 
-    private static System.Windows.Media.Color Accent() =>
-        Application.Current.Resources["AccentColor"] is System.Windows.Media.Color color
+    private static Color Accent() =>
+        Application.Current.Resources["AccentColor"] is Color color
             ? color
-            : System.Windows.Media.Colors.Red;
+            : Colors.Red;
 
-    private static System.Windows.Media.Color Hex(string hex) =>
-        (System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString(hex);
+    private static Color Hex(string hex) =>
+        (Color)ColorConverter.ConvertFromString(hex);
 
-    internal static SolidColorBrush Solid(System.Windows.Media.Color color)
+    internal static SolidColorBrush Solid(Color color)
     {
         var brush = new SolidColorBrush(color);
         brush.Freeze();
@@ -622,7 +622,7 @@ public sealed class MainViewModel : ObservableObject
     {
         // The invariant culture keeps the AM and PM designators in English whatever the UI
         // language is.
-        CurrentTime = System.DateTime.Now.ToString("hh:mm tt", System.Globalization.CultureInfo.InvariantCulture);
+        CurrentTime = DateTime.Now.ToString("hh:mm tt", CultureInfo.InvariantCulture);
     }
 
     private void PlayOrStop()
@@ -638,7 +638,7 @@ public sealed class MainViewModel : ObservableObject
         var exePath = game.ExePath;
         if (!File.Exists(exePath))
         {
-            System.Windows.MessageBox.Show(Localizer.Instance["err_not_found"] + "\n" + exePath,
+            MessageBox.Show(Localizer.Instance["err_not_found"] + "\n" + exePath,
                 "Gaming Launcher", MessageBoxButton.OK, MessageBoxImage.Warning);
             return;
         }
@@ -667,13 +667,13 @@ public sealed class MainViewModel : ObservableObject
         }
         catch (Exception ex)
         {
-            System.Windows.MessageBox.Show(Localizer.Instance["err_start"] + "\n" + ex.Message,
+            MessageBox.Show(Localizer.Instance["err_start"] + "\n" + ex.Message,
                 "Gaming Launcher", MessageBoxButton.OK, MessageBoxImage.Warning);
             return;
         }
         // Shutdown happens only after Process.Start returns without throwing; on failure the
         // launcher stays open and shows the error.
-        System.Windows.Application.Current.Shutdown();
+        Application.Current.Shutdown();
     }
 
     public static void UpdatePlaytime(Game game, IEnumerable<PlaySession> sessions)
