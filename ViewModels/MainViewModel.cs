@@ -333,11 +333,11 @@ public sealed class MainViewModel : ObservableObject
         // Week and month are rolling windows ending now. Year starts at local midnight on January
         // 1, converted to UTC to match the session times. Any other value gives null, which counts
         // all time.
-        var since = _statsRange switch
+        DateTime? since = _statsRange switch
         {
-            "week" => (DateTime?)DateTime.UtcNow.AddDays(-7),
-            "month" => (DateTime?)DateTime.UtcNow.AddDays(-30),
-            "year" => (DateTime?)new DateTime(DateTime.Today.Year, 1, 1).ToUniversalTime(),
+            "week" => DateTime.UtcNow.AddDays(-7),
+            "month" => DateTime.UtcNow.AddDays(-30),
+            "year" => new DateTime(DateTime.Today.Year, 1, 1).ToUniversalTime(),
             _ => null
         };
         var ranked = Games
@@ -533,7 +533,7 @@ public sealed class MainViewModel : ObservableObject
             return Color.FromRgb(
                 (byte)Mix(c.R, 0, p), (byte)Mix(c.G, 0, p), (byte)Mix(c.B, 0, p));
         }
-        var q = (t - 0.5) * 1.0;
+        var q = t - 0.5;
         return Color.FromRgb(
             (byte)Mix(c.R, 255, q), (byte)Mix(c.G, 255, q), (byte)Mix(c.B, 255, q));
     }
