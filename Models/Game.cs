@@ -23,9 +23,9 @@ namespace GamingLauncher.Models
         public string? CoverFile     { get; set; }
         public string? BackgroundFile{ get; set; }
         public string? PublisherLogoFile { get; set; }
-        /// <summary>Rozmazať pozadie v hre</summary>
+        /// <summary>Blur the background behind the game.</summary>
         public bool BlurBackground   { get; set; }
-        /// <summary>Spustenie s právami správcu</summary>
+        /// <summary>Start the game with administrator rights.</summary>
         public bool RunAsAdmin       { get; set; }
         /// <summary>
         /// This is stored in UTC; converting it for display is left to the caller.
@@ -67,7 +67,7 @@ namespace GamingLauncher.Models
         [JsonIgnore]
         public ImageSource? PublisherLogoImage { get { if (!_logoLoaded)  { _logo = ImageLoader.Load(AppPaths.AssetFile(Id, PublisherLogoFile), 128);    _logoLoaded = true; } return _logo; } }
 
-        /// <summary>Znovu načítať obrázky po nahradení súborov v priečinku hry.</summary>
+        /// <summary>Reloads the images after the files in the game's folder were replaced.</summary>
         public void ReloadImages()
         {
             // The flags are cleared before raising notifications, so bindings that re-read the

@@ -24,7 +24,7 @@ namespace GamingLauncher.Services
         public const string DefaultAccent = "#FF0000";
         public static Color CurrentBackground { get; private set; } = Colors.Black;
 
-        /// <summary>Vyvolá sa po aplikovaní témy a akcentu.</summary>
+        /// <summary>Raised after the theme and accent have been applied.</summary>
         public static event Action? Changed;
 
         public static readonly IReadOnlyDictionary<string, ThemePreset> Presets
@@ -81,8 +81,8 @@ namespace GamingLauncher.Services
 
         public static void SetAccent(string accentHex)
         {
-            // Príliš tmavý akcent by sa na tmavom pozadí stratil,
-            // preto ho postupne zosvetlíme.
+            // An accent that is too dark would be lost on a dark background,
+            // so it is lightened step by step.
             string a = accentHex;
             // Each pass moves the colour 8% toward white until its luminance reaches 0.14, with at
             // most 40 passes. For example, #000000 becomes #141414 after one pass. The result is
@@ -114,7 +114,7 @@ namespace GamingLauncher.Services
         static Color ToColor(string hex) =>
             (Color)ColorConverter.ConvertFromString(hex);
 
-        // relatívna luminancia (0 = čierna, 1 = biela)
+        // relative luminance (0 = black, 1 = white)
         static double Luminance(string hex)
         {
             double L(byte v)
@@ -128,7 +128,7 @@ namespace GamingLauncher.Services
             return 0.2126 * L(c.R) + 0.7152 * L(c.G) + 0.0722 * L(c.B);
         }
 
-        // zmes s bielou; p = 0.35 -> svetlý odtieň, p = 0.08 -> navýšenie distinkcie z tmavého pozadia
+        // mix with white; p = 0.35 -> a light shade, p = 0.08 -> more contrast against a dark background
         static string MixWithWhite(string hex, double p)
         {
             // Each channel moves a fraction p toward 255. For example, v=100 and p=0.35 gives
